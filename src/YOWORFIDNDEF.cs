@@ -88,9 +88,7 @@ namespace NDEFDeo
             // empty string.
             if (RFIDReader.YW_NDEF_GetRecord(Index, ref URI, ref Len, ss) > 0)
             {
-                // The whole 255-byte buffer is decoded, not just the first Len bytes, so unused
-                // trailing bytes come back as '\0' characters in the string.
-                return Encoding.UTF8.GetString(ss);
+                return Encoding.UTF8.GetString(ss, 0, Len);
             }
             else
                 return ("");
