@@ -64,17 +64,19 @@ namespace YOWORFID
         }
         public static int YW_NDEF_Read(int ReaderID)
         {
-            if (Card() == null)
+            string f = Card();
+            if (f == null)
                 return -1;
-            Records = File.ReadLines(Card()).Skip(1).ToList();
+            Records = File.ReadLines(f).Skip(1).ToList();
             return Records.Count;
         }
         public static int YW_NDEF_Save(int ReaderID)
         {
-            if (Card() == null)
+            string f = Card();
+            if (f == null)
                 return -1;
-            string Id = File.ReadLines(Card()).First();
-            File.WriteAllLines(Card(), Records.Prepend(Id));
+            string Id = File.ReadLines(f).First();
+            File.WriteAllLines(f, Records.Prepend(Id));
             return 0;
         }
     }
