@@ -49,12 +49,12 @@ namespace NDEFDeo
 
             // Each step maps a failure to its own code (-3 request, -4 select), so callers can
             // tell which stage failed from the card's ID length.
-            bCORet = RFIDReader.YW_RequestCard(ReaderID, RequestMode, ref CardType) >= 0 ? true : false;
+            bCORet = RFIDReader.YW_RequestCard(ReaderID, RequestMode, ref CardType) >= 0;
             if (bCORet == false)
             {
                 return (-3);
             }
-            bCORet = RFIDReader.YW_AntiCollideAndSelect(ReaderID, 1, ref RawDataLen, ref CLn, UID) >= 0 ? true : false;
+            bCORet = RFIDReader.YW_AntiCollideAndSelect(ReaderID, 1, ref RawDataLen, ref CLn, UID) >= 0;
             if (bCORet == false)
             {
                 return (-4);
