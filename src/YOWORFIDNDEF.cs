@@ -83,12 +83,12 @@ namespace NDEFDeo
         public string GetRecord(int Index, ref byte URI)
         {
             int Len = 0;
-            byte[] ss = new byte[255];
+            byte[] Buffer = new byte[255];
             // Only a result above zero counts as success here; zero or a negative result gives an
             // empty string.
-            if (RFIDReader.YW_NDEF_GetRecord(Index, ref URI, ref Len, ss) > 0)
+            if (RFIDReader.YW_NDEF_GetRecord(Index, ref URI, ref Len, Buffer) > 0)
             {
-                return Encoding.UTF8.GetString(ss, 0, Len);
+                return Encoding.UTF8.GetString(Buffer, 0, Len);
             }
             else
                 return ("");
