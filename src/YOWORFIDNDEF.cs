@@ -48,7 +48,7 @@ namespace NDEFDeo
             bool bCORet;
 
             // Each step maps a failure to its own code (-3 request, -4 select), so callers can
-            // tell which stage failed from the card's ID length.
+            // tell which stage failed.
             bCORet = RFIDReader.YW_RequestCard(ReaderID, RequestMode, ref CardType) >= 0;
             if (bCORet == false)
             {
